@@ -37,8 +37,9 @@ public class pauseControll : MonoBehaviour {
 		} else {
 			pauseText.color = Color.Lerp (pauseText.color, transparent, 0.2f);
 			Fader.fade = false;
-			// The rest of objs is hidden only after the text has faded below 0.02 alpha.
-			if(pauseText.color.a < 0.02f && !objs[0].active) {
+			// The rest of objs, still shown after Unpause, is hidden once the text has faded below
+			// 0.02 alpha.
+			if(pauseText.color.a < 0.02f && objs[0].active) {
 				foreach(GameObject obj in objs) {
 					obj.SetActive(false);
 				}
