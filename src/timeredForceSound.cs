@@ -65,12 +65,12 @@ public class timeredForceSound : MonoBehaviour {
 				repeats --;
 			}
 			else {
-				// repeats stays at 0 here, so while this stays enabled lastWish flips every frame;
-				// the repeats < 0 branch below is never reached from this state.
+				// After the last pulse lastWish flips once; repeats then drops below 0 and the script
+				// stops.
 				if (lastWish && repeats == 0) {
 					lastWish.enabled = !lastWish.enabled;
 				}
-				
+				repeats --;
 				if (repeats < 0) {
 					enabled = false;
 				}
