@@ -124,7 +124,7 @@ public class FigureTests : Scene
         Frames(330);
         Assert.Single(Application.evaluated);
         Frames(110);
-        Assert.Single(Application.evaluated.Where(script => script.StartsWith("document.location=")));
+        Assert.Single(Application.evaluated, script => script.StartsWith("document.location="));
     }
 
     [Fact]
