@@ -28,7 +28,7 @@ namespace UnityEngine
             foreach (string message in new[] { "Update", "LateUpdate" })
                 foreach (MonoBehaviour b in Behaviours())
                     if (b.started && Runs(b)) Call(b, message);
-            foreach (AudioSource source in ActiveObjects().SelectMany(g => g.components).OfType<AudioSource>())
+            foreach (AudioSource source in ActiveComponents<AudioSource>())
                 source.Advance(Time.deltaTime);
             while (destroyQueue.Count > 0)
             {
@@ -63,6 +63,8 @@ namespace UnityEngine
         }
 
         internal static IEnumerable<GameObject> ActiveObjects() { return objects.Where(g => g.activeInHierarchy).ToList(); }
+
+        internal static List<T> ActiveComponents<T>() { return ActiveObjects().SelectMany(g => g.components).OfType<T>().ToList(); }
 
         static List<MonoBehaviour> Behaviours() { return objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList(); }
 

@@ -48,7 +48,7 @@ namespace UnityEngine
         {
             IEnumerable<Object> found = type == typeof(GameObject)
                 ? Engine.ActiveObjects()
-                : Engine.ActiveObjects().SelectMany(g => g.components).Where(c => type.IsInstanceOfType(c));
+                : Engine.ActiveComponents<Component>().Where(c => type.IsInstanceOfType(c));
             return found.ToArray();
         }
     }

@@ -20,7 +20,7 @@ namespace UnityEngine
 
         internal static List<Collider> Colliders()
         {
-            return Engine.ActiveObjects().SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled && !c.destroyed).ToList();
+            return Engine.ActiveComponents<Collider>().Where(c => c.enabled && !c.destroyed).ToList();
         }
 
         /// <summary>The nearest box the ray enters within maxDistance; a box that holds the origin is skipped.</summary>
@@ -44,7 +44,7 @@ namespace UnityEngine
 
         internal static void Step()
         {
-            foreach (Rigidbody body in Engine.ActiveObjects().SelectMany(g => g.components).OfType<Rigidbody>().ToList())
+            foreach (Rigidbody body in Engine.ActiveComponents<Rigidbody>())
             {
                 if (body.isKinematic) continue;
                 if (body.useGravity) body.velocity += gravity * Time.deltaTime;
