@@ -15,6 +15,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+        static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
 
         /// <summary>Runs one frame: time and input, Start, physics, Update and LateUpdate, audio, then destroys and level loads.</summary>
         public static void Frame(float deltaTime = 1f / 60f)
@@ -116,15 +117,16 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>The message method of a type, looked up once and kept.</summary>
         static MethodInfo Method(Type type, string name, int parameters)
         {
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+            Tuple<Type, string, int> key = Tuple.Create(type, name, parameters);
+            MethodInfo found;
+            if (methods.TryGetValue(key, out found)) return found;
+            for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == parameters);
-                if (m != null) return m;
-            }
-            return null;
+            return methods[key] = found;
         }
 
         static void Invoke(MethodInfo m, object target, object[] args)
