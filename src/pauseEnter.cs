@@ -84,6 +84,8 @@ public class pauseEnter : MonoBehaviour {
 
 				switch (id){
 					case idt.BACK:
+						// Unpause hides this item before OnMouseExit can clear the hover.
+						enter = false;
 						contr.SendMessage("PauseEvent");
 						break;
 					case idt.EXIT:

@@ -27,9 +27,8 @@ public class shadowContMove : MonoBehaviour {
 	}
 	
 	void Step () {
-		// Integer Range excludes its maximum, so the last clip is never picked; with one clip the
-		// index is always 0.
-		audio.clip  = steps[Mathf.RoundToInt(Random.Range(0, steps.Length - 1))];
+		// Integer Range excludes its maximum, so the index runs over every clip.
+		audio.clip  = steps[Mathf.RoundToInt(Random.Range(0, steps.Length))];
 		audio.pitch = Random.Range(0.8f, 1.2f);
 		
 		// This overrides the volume field set at start.

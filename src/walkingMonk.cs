@@ -23,8 +23,8 @@ public class walkingMonk : MonoBehaviour {
 	}
 	
 	void Step () {
-		// The last clip is never chosen because integer Range excludes its maximum.
-		audio.clip  = steps[Mathf.RoundToInt(Random.Range(0, steps.Length - 1))];
+		// Integer Range excludes its maximum, so the index runs over every clip.
+		audio.clip  = steps[Mathf.RoundToInt(Random.Range(0, steps.Length))];
 		audio.pitch = Random.Range(0.8f, 1.2f);
 		audio.volume = Random.Range(0.3f, 0.45f);
 		

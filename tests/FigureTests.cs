@@ -24,8 +24,9 @@ public class FigureTests : Scene
         Assert.Equal(35, mover.transform.position.x, 2);
         foreach (MonoBehaviour walker in new MonoBehaviour[] { monk, shade })
         {
-            walker.SendMessage("Step");
-            Assert.Same(monk.steps[0], walker.audio.clip);
+            var played = new System.Collections.Generic.HashSet<AudioClip>();
+            for (int i = 0; i < 50; i++) { walker.SendMessage("Step"); played.Add(walker.audio.clip); }
+            Assert.Equal(monk.steps, played.OrderBy(clip => clip.name));
             Assert.True(walker.audio.isPlaying);
         }
     }

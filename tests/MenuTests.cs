@@ -173,7 +173,9 @@ public class MenuTests : Scene
         Input.SetKey(KeyCode.Escape, true);
         Engine.Frame();
         Input.SetKey(KeyCode.Escape, false);
-        level.back.SendMessage("OnMouseExit");
+        Frames(30);
+        Click(0);
+        Assert.True(globals.pause);
         level.exit.SendMessage("OnMouseEnter");
         Input.SetMouseButton(0, true);
         Engine.Frame();
