@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The level rig that the game's scripts look up, built as the engine's scene would hold it: the
 /// HUD, the player with its cameras and arms, a main light, a floor with "Hell" below it, a
-/// checkpoint, the pause menu, and one BAD ConscObject ahead of the player, in view. Sounds and
-/// textures are blank placeholders.
+/// checkpoint, the pause menu, and one BAD ConscObject ahead of the player, in view. Sounds are
+/// blank placeholders.
 /// </summary>
 public class Level
 {
@@ -40,7 +40,6 @@ public class Level
         for (int i = 0; i < l.round.rounds.Length; i++)
         {
             GUITexture overlay = Make("Round" + i, l.hud, Vector3.zero).AddComponent<GUITexture>();
-            overlay.texture = new Texture();
             overlay.pixelInset = new Rect(0, 0, i % 2 == 0 ? 256 : -256, i < 2 ? 256 : -256);
             l.round.rounds[i] = overlay;
         }

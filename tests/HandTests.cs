@@ -87,8 +87,13 @@ public class HandTests : Scene
     public void FireOneBendsTheLeftArmTowardItsTargetAndReleasingReturnsIt()
     {
         Level level = Level.Build();
+        Engine.Frame();
+        Vector3 rest = level.limbL.hand.position;
         Input.SetAxis("Fire1", 1);
-        Frames(30);
+        Frames(3);
+        float[] partway = { Vector3.Distance(level.limbL.hand.position, rest), Vector3.Distance(level.limbL.hand.position, level.limbL.target.position) };
+        Assert.All(partway, distance => Assert.InRange(distance, 0.01f, Vector3.Distance(rest, level.limbL.target.position)));
+        Frames(27);
         Assert.InRange(level.limbL.transition, 0.99f, 1);
         Vector3 shoulder = level.limbL.upperArm.position;
         Assert.InRange(Vector3.Angle(level.limbL.hand.position - shoulder, level.limbL.target.position - shoulder), 0, 1);

@@ -92,7 +92,6 @@ public class MenuTests : Scene
         menuControll menu = Make("Menu", Vector3.zero).AddComponent<menuControll>();
         menu.fade = Make("Fader", Vector3.zero).AddComponent<fader>();
         menu.fade.gui = menu.fade.gameObject.AddComponent<GUITexture>();
-        menu.fade.fade = true;
         menu.fade.maxFade = 1;
         menu.loadingTxt = Make("Loading", Vector3.zero).AddComponent<GUIText>();
         menu.progressTxt = Make("Progress", Vector3.zero);
@@ -103,7 +102,7 @@ public class MenuTests : Scene
         menu.progressTxt.SetActive(false);
         item = Make("Item", Vector3.zero).AddComponent<menuStart>();
         item.value = itemValue;
-        Engine.Frame();
+        Frames(100);
         item.SendMessage("OnMouseEnter");
         return menu;
     }
@@ -119,7 +118,7 @@ public class MenuTests : Scene
 
         Click(0);
         Assert.Equal(1, menuControll.go);
-        while (!menu.progressTxt.activeSelf) Engine.Frame();
+        while (!menu.progressTxt.activeSelf && Time.time < 5) Engine.Frame();
         Assert.InRange(menu.fade.alpha, 0.499f, 0.52f);
         Assert.Equal(0, menu.loadingTxt.color.r);
         Engine.Frame();
@@ -135,7 +134,7 @@ public class MenuTests : Scene
         menuStart item;
         MainMenu(-1, out item, out progress);
         Click(0);
-        while (Application.loadedLevelName != "Menu") Engine.Frame();
+        while (Application.loadedLevelName != "Menu" && Time.time < 5) Engine.Frame();
         Frames(3);
         Assert.Equal(1, globals.gameStarts);
         Assert.Equal("", progress.text);

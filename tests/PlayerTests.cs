@@ -97,7 +97,7 @@ public class PlayerTests : Scene
         Assert.True(voice.isPlaying);
         Frames(3);
         Assert.True(level.player.transform.position.y > 1.1f);
-        while (level.player.transform.position.y > 1) Engine.Frame();
+        while (level.player.transform.position.y > 1 && Time.time < 3) Engine.Frame();
         Engine.Frame();
         Assert.Contains(voice.clip.name, new[] { "land0", "land1" });
 
@@ -142,10 +142,10 @@ public class PlayerTests : Scene
         Assert.InRange(level.consc.consc, 20, 30);
         Assert.True(level.mainCamera.camera.fieldOfView > 62);
 
-        while (!ConscLevel.DEAD) Engine.Frame();
+        while (!ConscLevel.DEAD && Time.time < 7) Engine.Frame();
         Assert.InRange(level.consc.consc, 100, 102);
         float blackout = Time.time;
-        while (globals.deads == 0) Engine.Frame();
+        while (globals.deads == 0 && Time.time < 8) Engine.Frame();
         Assert.InRange(Time.time - blackout, 1.7f, 1.85f);
         Assert.Equal(level.checkpoint.transform.position, level.player.transform.position);
         Assert.Equal(20, level.consc.consc);
@@ -177,9 +177,9 @@ public class PlayerTests : Scene
         Level level = Level.Build();
         Engine.Frame();
         level.floor.SetActive(false);
-        while (!ConscLevel.DEAD) Engine.Frame();
+        while (!ConscLevel.DEAD && Time.time < 4) Engine.Frame();
         Assert.True(level.player.transform.position.y < level.hell.transform.position.y);
-        while (globals.deads == 0) Engine.Frame();
+        while (globals.deads == 0 && Time.time < 5) Engine.Frame();
         Assert.Equal(level.checkpoint.transform.position, level.player.transform.position);
     }
 

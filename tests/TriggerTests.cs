@@ -137,7 +137,7 @@ public class TriggerTests : Scene
         }
         intro.activers = new[] { Hidden("room") };
         intro.deactivers = new[] { Make("wall", Vector3.zero) };
-        while (!level.consc.altFog) Engine.Frame();
+        while (!level.consc.altFog && Time.time < 5) Engine.Frame();
         Assert.Equal(1, level.consc.altFogDens);
         Assert.Equal(0, level.consc.altFogCol.r + level.consc.altFogCol.g + level.consc.altFogCol.b);
 
@@ -175,16 +175,16 @@ public class TriggerTests : Scene
         Assert.False(level.consc.altFog);
 
         Input.SetAxis("Vertical", 1);
-        while (!level.consc.altFog) Engine.Frame();
+        while (!level.consc.altFog && Time.time < 3) Engine.Frame();
         Assert.Equal(1, level.consc.altFogDens);
         Frames(16);
         Assert.False(level.consc.altFog);
         Assert.Same(scare.audio, globals.audioSource.clip);
         Assert.True(scare.toActivate[0].activeSelf);
         Assert.False(scare.toDeactivate[0].activeSelf || scare);
-        while (!level.consc.altFog) Engine.Frame();
+        while (!level.consc.altFog && Time.time < 4) Engine.Frame();
         Assert.Equal(0.005f, level.consc.altFogDens);
-        while (level.consc.altFog) Engine.Frame();
+        while (level.consc.altFog && Time.time < 5) Engine.Frame();
         Assert.InRange(level.player.transform.position.z, 8.75f, 9);
     }
 
@@ -200,14 +200,14 @@ public class TriggerTests : Scene
         Input.SetAxis("Vertical", 1);
         Frames(30);
         globals.events[3] = 0;
-        while (globals.audioSource.clip != walls.audio) Engine.Frame();
+        while (globals.audioSource.clip != walls.audio && Time.time < 3) Engine.Frame();
         Input.SetAxis("Vertical", 0);
         Assert.Equal(1, spared.transform.localScale.z);
         Frames(10);
         Assert.True(ConscLevel.DEAD);
         Assert.InRange(walls.transform.localScale.z, 0.1f, 0.4f);
         level.round.badPower = 3;
-        while (globals.deads == 0) Engine.Frame();
+        while (globals.deads == 0 && Time.time < 5) Engine.Frame();
         Assert.Equal(1, walls.transform.localScale.z);
         Assert.Equal(0, level.round.badPower);
     }

@@ -55,7 +55,7 @@ public class WatchTests : Scene
         Assert.True(ConscLevel.FINISH);
         Assert.False(level.seen.enabled);
         float seen = Time.time;
-        while (Application.loadedLevelName != "CreditsRoom") Engine.Frame();
+        while (Application.loadedLevelName != "CreditsRoom" && Time.time < 4) Engine.Frame();
         Assert.InRange(Time.time - seen, 1.7f, 1.85f);
         Assert.InRange(view.backgroundColor.b, 0.99f, 1);
     }

@@ -50,6 +50,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject g in objects) g.destroyed = true;
+            foreach (Component c in objects.SelectMany(g => g.components)) c.destroyed = true;
             objects.Clear();
             destroyQueue.Clear();
             Time.time = Time.deltaTime = 0;

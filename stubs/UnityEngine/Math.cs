@@ -131,11 +131,6 @@ namespace UnityEngine
 
         static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            return (float)(2 * Math.Acos(Math.Min(Math.Abs(Dot(a.Normalized(), b.Normalized())), 1)) * Mathf.Rad2Deg);
-        }
-
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
             t = Mathf.Clamp01(t);
@@ -300,9 +295,8 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random generator = new System.Random();
-        static int seedValue;
 
-        public static int seed { get { return seedValue; } set { seedValue = value; generator = new System.Random(value); } }
+        public static int seed { set { generator = new System.Random(value); } }
         public static float value { get { return Range(0f, 1f); } }
 
         /// <summary>From min up to, not including, max.</summary>

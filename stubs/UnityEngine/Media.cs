@@ -12,7 +12,7 @@ namespace UnityEngine
         /// <summary>The stand-in's own: a named clip of length seconds, with no samples.</summary>
         public AudioClip(string name, float length)
         {
-            this.name = name;
+            ownName = name;
             this.length = length;
         }
     }
@@ -97,7 +97,6 @@ namespace UnityEngine
     {
         public Color color = Color.white;
         public Rect pixelInset;
-        public Texture texture;
     }
 
     public class GUIText : Behaviour

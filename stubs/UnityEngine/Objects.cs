@@ -11,9 +11,9 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        string ownName;
+        internal string ownName;
 
-        public virtual string name { get { return ownName; } set { ownName = value; } }
+        public virtual string name { get { return ownName; } }
 
         static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 
@@ -59,8 +59,8 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
-        public override string name { get { return owner.name; } set { owner.name = value; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
+        public override string name { get { return owner.name; } }
+        public string tag { get { return owner.tag; } }
 
         public Camera camera { get { return owner.camera; } }
         public Light light { get { return owner.light; } }
@@ -70,10 +70,9 @@ namespace UnityEngine
         public AudioSource audio { get { return owner.audio; } }
         public HingeJoint hingeJoint { get { return owner.hingeJoint; } }
         public GUIText guiText { get { return owner.guiText; } }
-        public GUITexture guiTexture { get { return owner.guiTexture; } }
+        public GUITexture guiTexture { get { return owner.GetComponent<GUITexture>(); } }
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public Component GetComponent(string type) { return owner.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
         public T[] GetComponentsInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>(); }
 
@@ -123,7 +122,7 @@ namespace UnityEngine
 
         public GameObject(string name)
         {
-            this.name = name;
+            ownName = name;
             components.Add(new Transform { owner = this });
             Engine.objects.Add(this);
         }
@@ -161,7 +160,6 @@ namespace UnityEngine
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public HingeJoint hingeJoint { get { return GetComponent<HingeJoint>(); } }
         public GUIText guiText { get { return GetComponent<GUIText>(); } }
-        public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 
         public Component AddComponent(Type type)
         {

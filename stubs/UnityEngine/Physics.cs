@@ -37,7 +37,7 @@ namespace UnityEngine
                 float t = b.Enter(origin, d);
                 if (t < 0 || t > nearest) continue;
                 nearest = t;
-                hitInfo = new RaycastHit { collider = c, distance = t, point = origin + d * t };
+                hitInfo = new RaycastHit { collider = c };
             }
             return hitInfo.collider != null;
         }
@@ -69,8 +69,8 @@ namespace UnityEngine
                     else if (!was && !Ignored(a, b) && (a.rigidbody || b.rigidbody))
                     {
                         Vector3 relative = Velocity(a) - Velocity(b);
-                        Send(a, "OnCollisionEnter", new Collision { relativeVelocity = relative, gameObject = b.gameObject, collider = b });
-                        Send(b, "OnCollisionEnter", new Collision { relativeVelocity = -relative, gameObject = a.gameObject, collider = a });
+                        Send(a, "OnCollisionEnter", new Collision { relativeVelocity = relative, gameObject = b.gameObject });
+                        Send(b, "OnCollisionEnter", new Collision { relativeVelocity = -relative, gameObject = a.gameObject });
                     }
                 }
             foreach (KeyValuePair<Tuple<Collider, Collider>, bool> parted in touching)
@@ -101,8 +101,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
         public Transform transform { get { return collider.transform; } }
     }
 
@@ -110,7 +108,6 @@ namespace UnityEngine
     {
         public Vector3 relativeVelocity;
         public GameObject gameObject;
-        public Collider collider;
     }
 
     public class Collider : Component
@@ -223,7 +220,7 @@ namespace UnityEngine
 
     public struct JointLimits
     {
-        public float min, max;
+        public float max;
     }
 
     public struct SoftJointLimit
