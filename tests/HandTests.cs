@@ -4,14 +4,6 @@ using Xunit;
 /// <summary>Jobs 9 and 10: keys and doors, and the hands that reach, grab and touch.</summary>
 public class HandTests : Scene
 {
-    static GameObject Body(string name, Vector3 position, string tag = "Untagged")
-    {
-        GameObject body = Make(name, position, tag);
-        body.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
-        body.AddComponent<Rigidbody>().useGravity = false;
-        return body;
-    }
-
     [Fact]
     public void AKeyUnlocksItsDoorAndOtherDoorsStayLocked()
     {
@@ -22,7 +14,7 @@ public class HandTests : Scene
         pick.whichEvent = 6;
         pick.value = 3;
         pick.sound = Level.Clip("key");
-        GameObject door = Body("door", new Vector3(0, 1, 5));
+        GameObject door = Body("door", new Vector3(0, 1, 5), Vector3.zero).gameObject;
         door.AddComponent<HingeJoint>();
         door.AddComponent<unlockableDoor>().key = 2;
         door.AddComponent<LockedDoors>().locked = true;
@@ -111,7 +103,7 @@ public class HandTests : Scene
     {
         Level level = Level.Build();
         Engine.Frame();
-        GameObject crate = Body("crate", level.handL.transform.position);
+        GameObject crate = Body("crate", level.handL.transform.position, Vector3.zero).gameObject;
         crate.AddComponent<touchMessage>();
         crate.AddComponent<chestOpener>();
         Engine.Frame();
@@ -139,7 +131,7 @@ public class HandTests : Scene
     {
         Level level = Level.Build();
         Engine.Frame();
-        GameObject door = Body("door", level.handL.transform.position, "Doors");
+        GameObject door = Body("door", level.handL.transform.position, Vector3.zero, "Doors").gameObject;
         door.AddComponent<unlockableDoor>();
         GameObject key = Make("key", level.handR.transform.position, "key");
         key.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);

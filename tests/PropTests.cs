@@ -4,16 +4,6 @@ using Xunit;
 /// <summary>Jobs 13 and 14: physics props, and lights and sound.</summary>
 public class PropTests : Scene
 {
-    static Rigidbody Body(string name, Vector3 position, Vector3 velocity)
-    {
-        GameObject body = Make(name, position);
-        body.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
-        Rigidbody rigid = body.AddComponent<Rigidbody>();
-        rigid.useGravity = false;
-        rigid.velocity = velocity;
-        return rigid;
-    }
-
     static GameObject Hinged(string name, Vector3 position)
     {
         GameObject door = Make(name, position);

@@ -32,4 +32,15 @@ public abstract class Scene
     {
         return Level.Make(name, null, position, tag);
     }
+
+    /// <summary>A small box with a rigidbody that gravity leaves alone, moving at velocity.</summary>
+    protected static Rigidbody Body(string name, Vector3 position, Vector3 velocity, string tag = "Untagged")
+    {
+        GameObject body = Make(name, position, tag);
+        body.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+        Rigidbody rigid = body.AddComponent<Rigidbody>();
+        rigid.useGravity = false;
+        rigid.velocity = velocity;
+        return rigid;
+    }
 }
