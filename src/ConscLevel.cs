@@ -72,7 +72,9 @@ public class ConscLevel : MonoBehaviour {
 	}
 
 	private void Update () {
-		if(fader){
+		// Death and finish run through faderScript even with the fader off, so respawn and the
+		// credits still come.
+		if(fader || DEAD || FINISH){
 			faderScript();
 		}
 

@@ -152,8 +152,8 @@ public class ConscObject : MonoBehaviour {
 					audioSource.Stop ();
 				}
 			} else {
-				// Moves the volume 5% of the remaining way toward 1 each frame.
-				audioSource.volume -= (audioSource.volume - 1f) * 0.05f;
+				// Moves the volume 5% of the remaining way toward the set volume each frame.
+				audioSource.volume -= (audioSource.volume - volume) * 0.05f;
 			}
 		}
 
@@ -212,7 +212,14 @@ public class ConscObject : MonoBehaviour {
 	} 
 
 	void OnDestroy () {
-		if(Rounder) {
+		if(Rounder && type == typE.GOOD) {
+			Rounder.goodPower -= adder;
+			// Clamped so goodPower never goes below zero.
+			if(Rounder.goodPower < 0) {
+				Rounder.goodPower = 0;
+			}
+		}
+		else if(Rounder) {
 			Rounder.badPower -= adder;
 			// Clamped so badPower never goes below zero.
 			if(Rounder.badPower < 0) {

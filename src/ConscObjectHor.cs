@@ -179,8 +179,10 @@ public class ConscObjectHor : MonoBehaviour {
 					if (hit.transform.tag == "ignoreRay")
 					{
 						// An "ignoreRay" hit turns off physics collisions between that collider
-						// and this one, but this frame still returns false.
+						// and this one, and moves it to the Ignore Raycast layer so later rays pass
+						// it, but this frame still returns false.
 						Physics.IgnoreCollision(hit.collider,this.collider);
+						hit.collider.gameObject.layer = 2;
 					}
 					if (hit.transform.tag == "Controller")
 					{

@@ -30,7 +30,7 @@ public class Eyer : MonoBehaviour {
 
 			targetPoint = new Vector3 (target.transform.position.x, target.transform.position.y, target.transform.position.z) - transform.position;
 			// The negated vector turns the forward axis away from the player.
-			targetRotation = Quaternion.LookRotation (-targetPoint, Vector3.zero);
+			targetRotation = Quaternion.LookRotation (-targetPoint, Vector3.up);
 			transform.rotation = Quaternion.Slerp (transform.rotation, targetRotation, Time.deltaTime * 25f);
 
 		}

@@ -78,9 +78,10 @@ public class SawableObject : MonoBehaviour {
 
 			if(Physics.Raycast(transform.position, -direction, out hit, seeDistance)){
 				if(hit.transform.tag == "conscLight"){
-					// Makes later casts ignore collisions between a "conscLight" collider and this
-					// one.
+					// Turns off collisions between a "conscLight" collider and this one, and moves
+					// it to the Ignore Raycast layer so later casts pass it.
 					Physics.IgnoreCollision(hit.collider, collider);
+					hit.collider.gameObject.layer = 2;
 				}
 
 				// Only a hit on an object tagged "Controller" counts as seen.

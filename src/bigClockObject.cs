@@ -102,6 +102,8 @@ public class bigClockObject : MonoBehaviour {
 						seeDistance = 16;
 						alrmSounder.timerTo = 1.45f;
 						audioSource.clip = sound2;
+						// Changing the clip stops the source, so the hostile sound is started anew.
+						audioSource.Play();
 					}
 					seeCounter ++;
 					adder = power;
@@ -150,8 +152,10 @@ public class bigClockObject : MonoBehaviour {
 				}
 				dead = true;
 			}
-			else if(audioSource.isPlaying == false){
-				audioSource.enabled = false;
+			else if(audioSource == null || audioSource.isPlaying == false){
+				if(audioSource != null){
+					audioSource.enabled = false;
+				}
 				enabled = false;
 			}
 		}

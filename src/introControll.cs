@@ -27,7 +27,7 @@ public class introControll : MonoBehaviour {
 		// turn.
 		if (Event < 4) {
 			Quaternion rot = player.transform.localRotation;
-			rot.x=0; rot.y=180; rot.z=0;
+			rot.eulerAngles = new Vector3(0, 180, 0);
 			player.transform.localRotation=rot;
 		}
 		switch (Event) {

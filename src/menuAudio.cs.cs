@@ -41,6 +41,7 @@ public class menuAudio : MonoBehaviour
             enter = true;
             if (audio && click)
             {
+                audioSource.clip = audio;
                 audioSource.Play();
             }
         }

@@ -38,6 +38,7 @@ public class menuBrightness : MonoBehaviour
             enter = true;
             if (audio && click)
             {
+                audioSource.clip = audio;
                 audioSource.Play();
             }
         }

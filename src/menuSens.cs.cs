@@ -38,6 +38,7 @@ public class menuSens : MonoBehaviour
             enter = true;
             if (audio && click)
             {
+                audioSource.clip = audio;
                 audioSource.Play();
             }
         }

@@ -151,7 +151,7 @@ public class myControll : MonoBehaviour {
 			if(sprint) {
 				
 				// Releasing shift sets walk speed. If Alt is not held, the walk block below
-				// restores initialSpeed in the same frame.
+				// restores initialSpeed, or crouchSpeed while crouched, in the same frame.
 				charMotor.movement.maxForwardSpeed = 2.5f;
 				walk = true;
 				sprint = false;
@@ -173,7 +173,8 @@ public class myControll : MonoBehaviour {
 			
 			if(walk ) {
 				
-				charMotor.movement.maxForwardSpeed = initialSpeed;
+				// Still crouched, the crouch speed comes back, not the standing one.
+				charMotor.movement.maxForwardSpeed = crouch ? crouchSpeed : initialSpeed;
 				walk = false;
 			}
 		}
@@ -242,7 +243,7 @@ public class myControll : MonoBehaviour {
 					// Only the sprint speed of 11 is above 9, so a single tap leaves crouch and
 					// walk speeds alone.
 					if(charMotor.movement.maxForwardSpeed > 9f) 
-						charMotor.movement.maxForwardSpeed = initialSpeed;
+						charMotor.movement.maxForwardSpeed = crouch ? crouchSpeed : initialSpeed;
 
 					
 					sprint = false;
@@ -262,7 +263,7 @@ public class myControll : MonoBehaviour {
 		//Unsprints if not Forward
 		if(Input.GetAxis("Vertical") == 0 && sprint) {
 
-			charMotor.movement.maxForwardSpeed = initialSpeed;
+			charMotor.movement.maxForwardSpeed = crouch ? crouchSpeed : initialSpeed;
 			sprint = false;
 		}
 

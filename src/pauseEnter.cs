@@ -45,6 +45,7 @@ public class pauseEnter : MonoBehaviour {
 			enter = true;
 
 			if(audio && click){
+				audioSource.clip = audio;
 				audioSource.Play();
 			}
 		}
@@ -74,9 +75,8 @@ public class pauseEnter : MonoBehaviour {
 				guiUn.color = Color.Lerp(guiUn.color, transparent,  0.2f);
 			}
 
-			// GetMouseButton is true on every frame the button is held, so the action can fire on
-			// several frames.
-			if(enter && Input.GetMouseButton(0)){
+			// GetMouseButtonDown fires once per press, so a held button acts once.
+			if(enter && Input.GetMouseButtonDown(0)){
 				if(audioSource){
 					audioSource.clip = click;
 					audioSource.Play();

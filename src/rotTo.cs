@@ -8,8 +8,8 @@ public class rotTo : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Forcing w to 1 keeps the inspector quaternion from being all zeros.
-		to.w=1;
+		// An all-zero inspector quaternion becomes the identity; any other target is kept.
+		if(to.x==0 && to.y==0 && to.z==0) to.w=1;
 		startR=transform.localRotation;
 	}
 	

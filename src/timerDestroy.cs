@@ -8,10 +8,11 @@ public class timerDestroy : MonoBehaviour {
 	private void Update () {
 		timer -= Time.deltaTime;
 
-		// Destroys target if set, otherwise this object. It checks every frame until that happens.
+		// Destroys target if set, otherwise this object, then stops.
 		if(timer < 0){
 			if(target){
 				Destroy(target);
+				enabled = false;
 			}
 			else{
 				Destroy(gameObject);

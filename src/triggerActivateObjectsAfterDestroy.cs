@@ -9,7 +9,8 @@ public class triggerActivateObjectsAfterDestroy : MonoBehaviour {
 
 	void OnDestroy () {
 		foreach (GameObject obj in objects) {
-			obj.active = true;
+			// A listed object that the unload has destroyed first is passed over.
+			if (obj) obj.active = true;
 		}
 	}
 }

@@ -16,7 +16,7 @@ public class walkRotating : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Component-wise Lerp on euler angles can spin the long way across the 0 and 360 wrap.
-		transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, angle, Time.deltaTime * speed);
+		// Lerps the rotation itself, so it turns the short way across the 0 and 360 wrap.
+		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(angle), Time.deltaTime * speed);
 	}
 }

@@ -34,7 +34,7 @@ public class walkingMonk : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		Vector3 forwardit = transform.TransformDirection(Vector3.forward);
-		// Per-frame movement, not scaled by deltaTime.
-		transform.localPosition += forwardit * speed;
+		// speed is in units per second.
+		transform.localPosition += forwardit * speed * Time.deltaTime;
 	}
 }

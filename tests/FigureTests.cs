@@ -10,7 +10,7 @@ public class FigureTests : Scene
     {
         walkingMonk monk = Make("monk", Vector3.zero).AddComponent<walkingMonk>();
         monk.an = monk.gameObject.AddComponent<Animator>();
-        monk.speed = 0.01f;
+        monk.speed = 0.6f;
         shadowContMove shade = Make("shade", Vector3.zero).AddComponent<shadowContMove>();
         shade.an = shade.gameObject.AddComponent<Animator>();
         shade.speed = 0.02f;
@@ -35,11 +35,12 @@ public class FigureTests : Scene
     public void TurnersTurnAsTheirSettingsSay()
     {
         walkRotating turning = Make("turning", Vector3.zero).AddComponent<walkRotating>();
+        turning.transform.eulerAngles = new Vector3(0, 300, 0);
         turning.angle = new Vector3(0, 90, 0);
         Rotator rotator = Make("rotator", Vector3.zero).AddComponent<Rotator>();
         rotator.ySpeed = 1;
         rotTo towards = Make("towards", Vector3.zero).AddComponent<rotTo>();
-        towards.to = new Quaternion(0, 1, 0, 0);
+        towards.to = Quaternion.Euler(0, 90, 0);
         towards.speed = 0.5f;
         rotateLike like = Make("like", Vector3.zero).AddComponent<rotateLike>();
         like.target = Make("eye", Vector3.zero);
@@ -57,6 +58,7 @@ public class FigureTests : Scene
         Make("body", new Vector3(5, 0, 0), "Player");
 
         Engine.Frame();
+        Assert.True(turning.transform.eulerAngles.y > 300);
         Assert.Equal(360 - 0.375f + Mathf.Sin(0.515f) * 0.025f, pendulum.transform.localEulerAngles.x, 3);
         Frames(39);
         Assert.Equal(0.1f * Mathf.Sin(1.6f), swing.transform.localRotation.x, 2);
@@ -101,6 +103,7 @@ public class FigureTests : Scene
         Assert.True(faded[0].renderer.material.color.a < 0.85f);
         Frames(240);
         Assert.False(faded[0] || faded[1] || faded[2] || appearing);
+        Assert.True(faded[4]);
         Assert.True(faded[3].renderer.material.color.a > 0.975f);
     }
 

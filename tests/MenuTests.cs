@@ -179,7 +179,10 @@ public class MenuTests : Scene
         Input.SetMouseButton(0, true);
         Engine.Frame();
         Assert.Equal(1, globals.events[0]);
-        Frames(100);
+        Transform menu = level.pause.transform;
+        Vector3 moved = menu.position;
+        Frames(2);
+        Assert.Equal(moved, menu.position);
         Assert.Equal("Menu", Application.loadedLevelName);
         Assert.Equal(1, globals.gameStarts);
     }

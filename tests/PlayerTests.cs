@@ -62,6 +62,9 @@ public class PlayerTests : Scene
         Assert.Equal(1.7f, body.height, 4);
         Assert.Equal(1, level.controll.myAnimator.GetInteger("State"));
         Assert.Equal(level.controll.crouchSpeed, movement.maxForwardSpeed);
+        Press(KeyCode.LeftAlt, true);
+        Press(KeyCode.LeftAlt, false);
+        Assert.Equal(level.controll.crouchSpeed, movement.maxForwardSpeed);
         Press(KeyCode.C, false);
         Assert.Equal(2, body.height);
         Assert.Equal(0, level.controll.myAnimator.GetInteger("State"));
@@ -136,6 +139,7 @@ public class PlayerTests : Scene
     {
         Level level = Level.Build();
         Respawns respawns = Make("listener", Vector3.zero).AddComponent<Respawns>();
+        level.consc.fader = false;
         level.player.transform.position = new Vector3(0, 1, 12);
         Frames(60);
         Assert.Equal(-1, level.round.action);

@@ -76,9 +76,12 @@ public class WatchTests : Scene
         big.alrmSounder.sounds = new[] { big.sound };
         clock.AddComponent<Light>();
         big.componentBone.enabled = big.comps[0].enabled = false;
+        bigClockObject quiet = Make("quiet", clock.transform.position).AddComponent<bigClockObject>();
+        quiet.life = 0.01f;
 
         for (int i = 0; i < 3; i++) { Look(level, true); Look(level, false); }
         Assert.Equal(3, big.seenCounter);
+        Assert.False(quiet.enabled);
         Assert.Equal(bigClockObject.typE.NOTHING, big.type);
         Look(level, true);
         Assert.Equal(bigClockObject.typE.BAD, big.type);
@@ -184,9 +187,12 @@ public class WatchTests : Scene
         monk.disap.enabled = false;
         ConscObjectHor hor = Make("hor", new Vector3(1, 1.8f, 17)).AddComponent<ConscObjectHor>();
         hor.type = ConscObjectHor.typE.GOOD;
+        Make("veil", new Vector3(0.6f, 1.5f, 15), "ignoreRay").AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.4f, 0.4f);
 
         Engine.Frame();
         Assert.Equal(0, monk.rend.material.color.a);
+        Assert.False(hor.see);
+        Engine.Frame();
         Assert.True(hor.see);
         Assert.Equal(1, level.round.goodPower);
         Look(level, false);

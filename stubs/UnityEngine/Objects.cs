@@ -117,6 +117,8 @@ namespace UnityEngine
         bool activeSelfFlag = true;
 
         public string tag = "Untagged";
+        /// <summary>Layer 2 is "Ignore Raycast": rays pass through its colliders.</summary>
+        public int layer;
         public Transform transform { get { return (Transform)components[0]; } }
         public GameObject gameObject { get { return this; } }
 
@@ -225,7 +227,7 @@ namespace UnityEngine
         /// <summary>A copy of this object, its components and its children, for Instantiate.</summary>
         internal GameObject Copy(Transform parent)
         {
-            GameObject copy = new GameObject(name + "(Clone)") { tag = tag, activeSelfFlag = activeSelfFlag };
+            GameObject copy = new GameObject(name + "(Clone)") { tag = tag, layer = layer, activeSelfFlag = activeSelfFlag };
             Transform t = copy.transform;
             t.parent = parent;
             t.localPosition = transform.localPosition;

@@ -23,7 +23,7 @@ namespace UnityEngine
             return Engine.ActiveComponents<Collider>().Where(c => c.enabled && !c.destroyed).ToList();
         }
 
-        /// <summary>The nearest box the ray enters within maxDistance; a box that holds the origin is skipped.</summary>
+        /// <summary>The nearest box the ray enters within maxDistance; a box that holds the origin or is on layer 2 is skipped.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity)
         {
             hitInfo = new RaycastHit();
@@ -33,7 +33,7 @@ namespace UnityEngine
             foreach (Collider c in Colliders())
             {
                 Bounds b = c.bounds;
-                if (b.Contains(origin)) continue;
+                if (b.Contains(origin) || c.gameObject.layer == 2) continue;
                 float t = b.Enter(origin, d);
                 if (t < 0 || t > nearest) continue;
                 nearest = t;
