@@ -54,7 +54,7 @@ public class ConscObject : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		if (sound) {
-			audioSource = gameObject.AddComponent<AudioSource>() as AudioSource;
+			audioSource = gameObject.AddComponent<AudioSource>();
 			audio.playOnAwake = false;
 			audio.clip = sound;
 			audio.loop = loopSound;

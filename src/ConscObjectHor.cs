@@ -51,7 +51,7 @@ public class ConscObjectHor : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		if (sound) {
-			audioSource = gameObject.AddComponent<AudioSource>() as AudioSource;
+			audioSource = gameObject.AddComponent<AudioSource>();
 			audio.playOnAwake = false;
 			audio.clip = sound;
 			audio.loop = loopSound;

@@ -28,7 +28,7 @@ public class Eyer : MonoBehaviour {
 
 		if (rotating) {
 
-			targetPoint = new Vector3 (target.transform.position.x, target.transform.position.y, target.transform.position.z) - transform.position;
+			targetPoint = target.transform.position - transform.position;
 			// The negated vector turns the forward axis away from the player.
 			targetRotation = Quaternion.LookRotation (-targetPoint, Vector3.up);
 			transform.rotation = Quaternion.Slerp (transform.rotation, targetRotation, Time.deltaTime * 25f);

@@ -9,8 +9,7 @@ public class LockedDoors : MonoBehaviour {
 		if (locked) {
 						// New JointLimits starts with min 0, so this sets a range of 0 to 1
 						// degree.
-						JointLimits x;
-						x = new JointLimits ();
+						JointLimits x = new JointLimits ();
 						x.max = 1;
 						hingeJoint.limits = x;
 						rigidbody.constraints = RigidbodyConstraints.FreezePositionZ;

@@ -7,8 +7,7 @@ public class StartForce : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Jitters power once by up to ±10%, so 100 gives a force between 90 and 110.
-		float ans = Random.Range(-power/10, power/10);
-		power+=ans;
+		power+=Random.Range(-power/10, power/10);
 		switch (dir) {
 		case axis.X:
 			rigidbody.AddForce(new Vector3(power,0,0));

@@ -25,7 +25,7 @@ public class adrenalineControll : MonoBehaviour {
 		else{
 			// Lerping by deltaTime fades toward zero without ever reaching it exactly. Playback
 			// continues, silent.
-			audioSource.volume=Mathf.Lerp(audioSource.volume,(float)0,Time.deltaTime);
+			audioSource.volume=Mathf.Lerp(audioSource.volume,0,Time.deltaTime);
 		}
 	}
 }

@@ -17,8 +17,7 @@ public class introEvent : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		GameObject CONTROLL = GameObject.FindWithTag("Controller");
-		consc = (ConscLevel) CONTROLL.GetComponent(typeof(ConscLevel));
+		consc = (ConscLevel) GameObject.FindWithTag("Controller").GetComponent(typeof(ConscLevel));
 	}
 	
 	// Update is called once per frame
@@ -51,7 +50,7 @@ public class introEvent : MonoBehaviour {
 			consc.altFogDens = 1f;
 			
 			// Removing the box collider stops repeat entries during the delay.
-			Destroy((BoxCollider) gameObject.GetComponent(typeof(BoxCollider)));
+			Destroy(gameObject.GetComponent(typeof(BoxCollider)));
 		}
 	}
 }

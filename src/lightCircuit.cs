@@ -19,6 +19,6 @@ public class lightCircuit : MonoBehaviour {
 		light.intensity = Mathf.Lerp(light.intensity, 0f, Time.deltaTime * 3f);
 		
 		// Lerp never reaches zero, so this threshold ends the fade.
-		if (light.light.intensity < 0.01f) Destroy(gameObject);
+		if (light.intensity < 0.01f) Destroy(gameObject);
 	}
 }

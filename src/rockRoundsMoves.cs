@@ -35,8 +35,7 @@ public class rockRoundsMoves : MonoBehaviour {
 		// Integer Range excludes its maximum, so this is always 0.
 		float random = Random.Range(0, 1);
 		
-		Vector3 newPos;
-		newPos = transform.position;
+		Vector3 newPos = transform.position;
 		// The offset has radius 1/3 around the current spot, driven by Time.time.
 		newPos.x += Mathf.Cos(Time.time * 5 + random) / 3;
 		newPos.z -= Mathf.Sin(Time.time * 5 + random) / 3;

@@ -10,8 +10,7 @@ public class setAltFog : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		GameObject CONTROLL = GameObject.FindWithTag("Controller");
-		ConscLevel consc = (ConscLevel) CONTROLL.GetComponent(typeof(ConscLevel));
+		ConscLevel consc = (ConscLevel) GameObject.FindWithTag("Controller").GetComponent(typeof(ConscLevel));
 		consc.altFog = true;
 		consc.altFogDens = altDens;
 		consc.altFogCol = altColor;

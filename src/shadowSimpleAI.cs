@@ -50,7 +50,7 @@ public class shadowSimpleAI : MonoBehaviour {
 				an.SetInteger("State",1);
 				speed=2.5f;
 			}
-			Vector3 dir = (new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z) - transform.position);
+			Vector3 dir = target.transform.position - transform.position;
 			Quaternion rotation = Quaternion.LookRotation(-dir, Vector3.up);
 			// Smoothly rotate towards the target point.
 			transform.rotation = Quaternion.Slerp (transform.rotation, rotation, Time.deltaTime * 13);
