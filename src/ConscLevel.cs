@@ -54,7 +54,7 @@ public class ConscLevel : MonoBehaviour {
 
 		if(!fader){
 
-			Color transP = new Color(0,0,0);
+			Color transP = Color.black;
 
 			RenderSettings.fogColor = transP;
 			mainCamera.backgroundColor = transP;

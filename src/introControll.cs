@@ -16,7 +16,7 @@ public class introControll : MonoBehaviour {
 		player = GameObject.FindWithTag("Controller");
 		consc = (ConscLevel)player.GetComponent(typeof(ConscLevel));
 		mainCam = GameObject.FindWithTag("MainCamera");
-		transparent = new Color(0,0,0,0);
+		transparent = Color.clear;
 	}
 	
 	// Update is called once per frame

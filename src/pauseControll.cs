@@ -52,7 +52,7 @@ public class pauseControll : MonoBehaviour {
 		foreach (GameObject obj in objs) {
 			obj.SetActive(true);
 		}
-		Fader.guiTexture.color = new Color (0, 0, 0, 0);
+		Fader.guiTexture.color = Color.clear;
 
 		globals.pause = true;
 		pause = true;

@@ -15,7 +15,7 @@ public class switchEnemies : MonoBehaviour {
 		consc.altFog = consc.enemies;
 		
 		if (consc.altFog == true) {
-		consc.altFogCol = new Color(0f, 0f, 0f);
+		consc.altFogCol = Color.black;
 		consc.altFogDens = 0.035f;
 		}
 		

@@ -60,7 +60,7 @@ public class trigCorr0WallsClash : MonoBehaviour {
 		
 		round.badPower = 0;
 
-		transform.localScale = new Vector3(1f, 1f, 1f);
+		transform.localScale = Vector3.one;
 	}
 	
 	void OnTriggerEnter (Collider other) {
