@@ -60,8 +60,8 @@ public class afterSeeAction : MonoBehaviour {
 			}
 			break;
 		case 4:
-			foreach (Behaviour bahavio in beh) {
-				bahavio.enabled=true;
+			foreach (Behaviour behaviour in beh) {
+				behaviour.enabled=true;
 			}
 			break;
 		default:

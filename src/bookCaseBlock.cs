@@ -4,13 +4,13 @@ public class bookCaseBlock : MonoBehaviour {
 
 	public AudioClip sound;
 
-	private float startPosX;
+	private float targetPosX;
 	private AudioSource audioSource;
 
 	private void Start () {
 		// The target x is 3.7 units left of the start in local space. Position and z scale then
 		// approach it exponentially at rate 5.
-		startPosX = gameObject.transform.localPosition.x - 3.7f;
+		targetPosX = gameObject.transform.localPosition.x - 3.7f;
 
 		audioSource = gameObject.AddComponent("AudioSource") as AudioSource;
 		audioSource.playOnAwake = false;
@@ -25,7 +25,7 @@ public class bookCaseBlock : MonoBehaviour {
 		Vector3 positionT = transform.localPosition;
 
 		scaleT.z = Mathf.Lerp(scaleT.z, 2.225f, Time.deltaTime * 5);
-		positionT.x = Mathf.Lerp(positionT.x, startPosX, Time.deltaTime * 5);
+		positionT.x = Mathf.Lerp(positionT.x, targetPosX, Time.deltaTime * 5);
 
 		transform.localPosition = positionT;
 		transform.localScale = scaleT;

@@ -108,9 +108,9 @@ public class myControll : MonoBehaviour {
 				myAnimator.SetInteger("State", 1);
 				charMotor.movement.maxForwardSpeed = crouchSpeed;
 
-                Vector3 n = charControll.center;
-                n.y += -0.15f;
-                charControll.center = n;
+                Vector3 center = charControll.center;
+                center.y += -0.15f;
+                charControll.center = center;
                 charControll.height = h;
 			}
 
@@ -122,10 +122,10 @@ public class myControll : MonoBehaviour {
 				h = initialHeight;
 				myAnimator.SetInteger("State", 0);
 				charMotor.movement.maxForwardSpeed = forwardSpeed;
-				Vector3 j = charControll.center;
+				Vector3 center = charControll.center;
 				// The standing center is set to 0.045 directly, not by undoing the 0.15 shift.
-				j.y = 0.045f;
-				charControll.center = j;
+				center.y = 0.045f;
+				charControll.center = center;
 				Vector3 tmp = charControll.transform.position;
 				charControll.transform.position = tmp;
                 charControll.height = h;
