@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8: timed bonuses with their hints, statues, the bonus camera and the summary.</summary>
+/// <summary>Timed bonuses with their hints, statues, the bonus camera and the summary.</summary>
 public class BonusTests : Scene
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 15, 16 and 17: moving figures, appearing and disappearing, and the web page.</summary>
+/// <summary>Moving figures, appearing and disappearing, and the web page.</summary>
 public class FigureTests : Scene
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9 and 10: keys and doors, and the hands that reach, grab and touch.</summary>
+/// <summary>Keys and doors, and the hands that reach, grab and touch.</summary>
 public class HandTests : Scene
 {
     [Fact]

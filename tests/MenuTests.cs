@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 2 and 5: the options menu, starting from the main menu, and the pause.</summary>
+/// <summary>The options menu, starting from the main menu, and the pause.</summary>
 public class MenuTests : Scene
 {
     static GUITexture Texture() { return Make("texture", Vector3.zero).AddComponent<GUITexture>(); }

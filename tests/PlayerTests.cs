@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3, 4 and 6: the level's start and captions, walking and looking, consciousness.</summary>
+/// <summary>The level's start and captions, walking and looking, consciousness.</summary>
 public class PlayerTests : Scene
 {
     static void Press(KeyCode key, bool held)

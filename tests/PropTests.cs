@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13 and 14: physics props, and lights and sound.</summary>
+/// <summary>Physics props, and lights and sound.</summary>
 public class PropTests : Scene
 {
     static GameObject Hinged(string name, Vector3 position)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11 and 12: scripted triggers, and the fog and scares.</summary>
+/// <summary>Scripted triggers, and the fog and scares.</summary>
 public class TriggerTests : Scene
 {
     /// <summary>A trigger box across the player's path at z.</summary>

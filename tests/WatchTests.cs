@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 7: objects that feed the HUD while seen, and the scripts that react to sightings.</summary>
+/// <summary>Objects that feed the HUD while seen, and the scripts that react to sightings.</summary>
 public class WatchTests : Scene
 {
     /// <summary>The rig with the player five metres short of the watched object, facing it.</summary>
