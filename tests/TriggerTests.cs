@@ -133,7 +133,7 @@ public class TriggerTests : Scene
         for (int i = 0; i < 4; i++)
         {
             intro.texts[i] = Make("text" + i, Vector3.zero).AddComponent<GUIText>();
-            intro.texts[i].color = new Color(0, 0, 0, 0);
+            intro.texts[i].color = Color.clear;
         }
         intro.activers = new[] { Hidden("room") };
         intro.deactivers = new[] { Make("wall", Vector3.zero) };

@@ -246,7 +246,7 @@ namespace UnityEngine
         Quaternion rot = Quaternion.identity;
 
         public Vector3 localPosition;
-        public Vector3 localScale = new Vector3(1, 1, 1);
+        public Vector3 localScale = Vector3.one;
 
         internal List<Transform> Children() { return children.Where(c => !c.owner.destroyed).ToList(); }
         public IEnumerator GetEnumerator() { return Children().GetEnumerator(); }
@@ -264,7 +264,7 @@ namespace UnityEngine
                 if (value != null) value.children.Add(this);
                 position = p;
                 rotation = r;
-                Vector3 ps = value != null ? value.lossyScale : new Vector3(1, 1, 1);
+                Vector3 ps = value != null ? value.lossyScale : Vector3.one;
                 localScale = new Vector3(s.x / ps.x, s.y / ps.y, s.z / ps.z);
             }
         }

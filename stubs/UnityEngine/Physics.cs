@@ -134,7 +134,7 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         public Vector3 center;
-        public Vector3 size = new Vector3(1, 1, 1);
+        public Vector3 size = Vector3.one;
         internal override Bounds Local() { return new Bounds(center, size); }
     }
 
