@@ -100,7 +100,7 @@ namespace UnityEngine
                 }
                 return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
             }
-            set { this = Euler(value.x, value.y, value.z); }
+            set { this = Euler(value); }
         }
 
         static float Wrap(double radians)
